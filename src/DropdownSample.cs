@@ -1,0 +1,21 @@
+using UnityEngine;
+using TMPro;
+
+public class DropdownSample : MonoBehaviour 
+{
+	[SerializeField]
+	private TextMeshProUGUI text; 
+	[SerializeField]
+	private TMP_Dropdown dropdownWithoutPlaceholder;
+	[SerializeField]
+	private TMP_Dropdown dropdownWithPlaceholder;
+
+	public void OnButtonClick()
+	{
+		// -1 counts as no selection. Only the placeholder dropdown is checked; the other value is
+		// shown as it is.
+		text.text = dropdownWithPlaceholder.value > -1
+			? "Selected values:\n" + dropdownWithoutPlaceholder.value.ToString() + " - " + dropdownWithPlaceholder.value.ToString()
+			: "Error: Please make a selection";
+	}
+}

@@ -1,0 +1,57 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class RightClickSystem : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler
+{
+
+    private bool isRightButtonHeld;
+
+    public int NumberClickRight;
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        if (eventData.button == PointerEventData.InputButton.Left)
+        {
+            isRightButtonHeld = true;
+            StartCoroutine(RightButtonHoldCoroutine());
+        }
+    }
+
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        if (eventData.button == PointerEventData.InputButton.Left)
+        {
+            isRightButtonHeld = false;
+            StopCoroutine(RightButtonHoldCoroutine());
+        }
+    }
+
+    private IEnumerator RightButtonHoldCoroutine()
+    {
+        while (isRightButtonHeld)
+        {
+            print("Right button is being held");
+            BidingConfiguration.instance.bidingButton(NumberClickRight);
+            yield return new WaitForSeconds(.25f);
+        }
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        if (eventData.button == PointerEventData.InputButton.Right)
+        {
+            if (!TimeManager.instance.SendPlayerBidingDetails)
+            {
+                if (BidingConfiguration.instance.isTakeActive)
+                {
+                    return;
+                }
+
+                print("Right button clicked");
+                BidingConfiguration.instance.CancelFromRight(NumberClickRight);
+            }
+        }
+    }
+}
