@@ -490,6 +490,7 @@ public class APIManager : MonoBehaviour
                     {
                         WheelMechanism.instance.WinningNumbers = int.Parse(GetInside.data.number);
                         WheelMechanism.instance.jokernumber = int.Parse(GetInside.data.joker);
+                        WheelMechanism.instance.middleNumber = int.Parse(GetInside.data.center_image);
                         WheelMechanism.instance.winningamount = int.Parse(GetInside.data.wining_amount);
                     }
 

@@ -109,8 +109,8 @@ public class SoundManager : MonoBehaviour
         Source_ButtonSound.clip = ExitSound;
         Source_ButtonSound.Play();
         TickTockSound.Stop();
-        UI_Manager.Instance.AccessExitForMenuPanel();
         BidingConfiguration.instance.CancelBet();
+        UI_Manager.Instance.AccessExitForMenuPanel();
     }
 
     public void DirectCallExit()

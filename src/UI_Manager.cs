@@ -234,6 +234,7 @@ public class UI_Manager : MonoBehaviour
 
     public void AccesswaitinPageInternet()
     {
+        WaitingForInternet.SetActive(true);
     }
 
    
