@@ -96,6 +96,7 @@ public static class Program
         screen.AppendLine("shown: " + string.Join(", ", shown.Intersect(Scene.Markers).Select(o => o.name)));
         foreach (var o in shown)
             if (o.GetComponent(typeof(TextMeshProUGUI)) is TextMeshProUGUI t && t.enabled && t.text != "") screen.AppendLine($"  {o.name}: {t.text}");
+        screen.AppendLine($"decorative wheel at {Named("DecorativeWheel").transform.rotation.eulerAngles.z:0}°");
         var wheel = WheelMechanism.instance;
         if (wheel != null && wheel.gameObject.activeInHierarchy)
         {

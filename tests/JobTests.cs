@@ -72,9 +72,9 @@ public class JobTests : GameTest
     {
         OpenGame();
         Do("click BidingConfiguration AddbidingAmount 10", "click BidingConfiguration bidingButton 3", "key press Keypad5", "key down Keypad8");
-        Play(0.9f); // one bet on the press, one more every 0.4 s
+        Play(1); // one bet on the press, one more every 0.4 s
         Do("key up Keypad8", "pointer down Left 6");
-        Play(0.6f); // one bet every 0.25 s
+        Play(0.55f); // one bet every 0.25 s
         Do("pointer up Left 6");
         Assert.Equal(new[] { "0", "0", "0", "10", "0", "10", "30", "0", "30", "0" }, bids.TextBiding.Select(t => t.text));
         Assert.Contains("Wallet: 4920.00\n", Program.Screen());

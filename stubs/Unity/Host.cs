@@ -43,7 +43,11 @@ namespace UnityEngine
         /// <summary>Destroys the scene and builds scene n again; active objects then get Awake and OnEnable.</summary>
         public static void LoadScene(int index)
         {
-            foreach (var component in objects.SelectMany(o => o.components.Append<Object>(o))) component.destroyed = true;
+            foreach (var gameObject in objects)
+            {
+                gameObject.destroyed = true;
+                gameObject.components.ForEach(c => c.destroyed = true);
+            }
             objects.Clear();
             routines.Clear();
             sceneIndex = index;
