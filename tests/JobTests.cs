@@ -132,15 +132,22 @@ public class JobTests : GameTest
         Assert.False(timer.Glowanimation.activeSelf);
     }
 
-    [Fact]
-    public void TheResultIsAppliedThenTheWheelSpinsToItAndAWinWaitsToBeTaken()
+    // Bets 10 on the digit, submits, fixes the round's draw on the server and moves the clock to 4 s before the round's end.
+    int BetTenAndGoToTheResult(int digit, GameServer.Round draw)
     {
         OpenGame();
         int round = GameServer.Rounds.Keys.Last() + 1;
-        Do("click BidingConfiguration AddbidingAmount 10", "click BidingConfiguration bidingButton 7", "click APIManager AcessBetAccepted");
-        PlayUntil(() => Account("player1").bets.ContainsKey(round));
-        GameServer.Rounds[round] = new GameServer.Round { number = 7, joker = 1, center = 2 };
+        Do("click BidingConfiguration AddbidingAmount 10", "click BidingConfiguration bidingButton " + digit, "click APIManager AcessBetAccepted");
+        PlayUntil(() => Account("player1").bets.ContainsKey(round)); // the server closes a round's bets once it is drawn
+        GameServer.Rounds[round] = draw;
         SetRound(4);
+        return round;
+    }
+
+    [Fact]
+    public void TheResultIsAppliedThenTheWheelSpinsToItAndAWinWaitsToBeTaken()
+    {
+        int round = BetTenAndGoToTheResult(7, new GameServer.Round { number = 7, joker = 1, center = 2 });
         PlayUntil(() => PlayerPrefs.GetString(DataFile.Lastresult) == round.ToString());
         var wheel = WheelMechanism.instance;
         Assert.Equal((7, 1, 2, 180), (wheel.WinningNumbers, wheel.jokernumber, wheel.middleNumber, wheel.winningamount));
@@ -163,12 +170,7 @@ public class JobTests : GameTest
     [Fact]
     public void ThePreviousBetIsPlacedAgainInTheNextRound()
     {
-        OpenGame();
-        int round = GameServer.Rounds.Keys.Last() + 1;
-        Do("click BidingConfiguration AddbidingAmount 10", "click BidingConfiguration bidingButton 3", "click APIManager AcessBetAccepted");
-        PlayUntil(() => Account("player1").bets.ContainsKey(round));
-        GameServer.Rounds[round] = new GameServer.Round { number = 1, joker = 0, center = 1 };
-        SetRound(4);
+        BetTenAndGoToTheResult(3, new GameServer.Round { number = 1, joker = 0, center = 1 });
         PlayUntil(() => bids.TotalAmountofbiding.text == "0", 14); // the lost board is cleared after the spin
         SetRound(51);
         PlayUntil(() => !timer.SendPlayerBidingDetails);

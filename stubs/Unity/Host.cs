@@ -64,7 +64,7 @@ namespace UnityEngine
         /// <summary>The application loses or regains focus: OnApplicationPause on every live script.</summary>
         public static void Pause(bool paused)
         {
-            foreach (var script in Scripts()) Send(script, "OnApplicationPause", paused);
+            foreach (var script in Scripts()) if (Live(script)) Send(script, "OnApplicationPause", paused);
         }
 
         /// <summary>One frame: keys, Start, FixedUpdate, Update, coroutines, tweens, then a scene load asked for.</summary>
@@ -76,9 +76,10 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.frameCount++;
             ReadKeys();
-            foreach (var script in Scripts().Where(s => !s.started)) if (Live(script)) { script.started = true; Send(script, "Start"); }
-            foreach (var script in Scripts()) if (Live(script)) Send(script, "FixedUpdate");
-            foreach (var script in Scripts()) if (Live(script)) Send(script, "Update");
+            var scripts = Scripts();
+            foreach (var script in scripts) if (!script.started && Live(script)) { script.started = true; Send(script, "Start"); }
+            foreach (var script in scripts) if (Live(script)) Send(script, "FixedUpdate");
+            foreach (var script in scripts) if (Live(script)) Send(script, "Update");
             foreach (var routine in routines.ToList()) Resume(routine);
             routines.RemoveAll(r => r.done);
             DG.Tweening.DOTween.Update(Time.deltaTime);
