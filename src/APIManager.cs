@@ -215,7 +215,7 @@ public class APIManager : MonoBehaviour
         form.AddField("saven", BidingText[7].text);
         form.AddField("eight", BidingText[8].text);
         form.AddField("nine", BidingText[9].text);
-        form.AddField("shop_id", "104");
+        form.AddField("shop_id", PlayerPrefs.GetString(DataFile.Data_id));
         // Ties the bet to the last known result id, which LastresultDefine and result calculation
         // keep updated.
         form.AddField("lase_win_result_id", PlayerPrefs.GetString(DataFile.Lastresult));

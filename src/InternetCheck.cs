@@ -24,7 +24,7 @@ public class InternetCheck : MonoBehaviour
 
     private IEnumerator CheckInternetConnectionCoroutine()
     {
-        UnityWebRequest www = new UnityWebRequest("http://www.google.com");
+        using UnityWebRequest www = new UnityWebRequest("http://www.google.com");
         var handlerr=www.downloadHandler;
         www.timeout = 3;
         yield return www.SendWebRequest();

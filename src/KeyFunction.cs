@@ -28,9 +28,8 @@ public class KeyFunction : MonoBehaviour
         CheckKeyHold(KeyCode.Keypad9, 9);
 
         // Keep the spacebar functionality
-        if (Input.GetKey(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space))
         {
-            // GetKey fires on every frame the spacebar is down, not just once per press.
             BConfig.TakeBUtton();
         }
     }
@@ -66,7 +65,7 @@ public class KeyFunction : MonoBehaviour
         }
 
         // Stop holding the key
-        if (Input.GetKeyUp(keyCode))
+        if (Input.GetKeyUp(keyCode) && this.buttonNumber == buttonNumber)
         {
             isKeyHeld = false;
             timePassed = 0f;

@@ -7,6 +7,7 @@ public class RightClickSystem : MonoBehaviour, IPointerClickHandler, IPointerDow
 {
 
     private bool isRightButtonHeld;
+    private IEnumerator holdCoroutine;
 
     public int NumberClickRight;
 
@@ -15,7 +16,8 @@ public class RightClickSystem : MonoBehaviour, IPointerClickHandler, IPointerDow
         if (eventData.button == PointerEventData.InputButton.Left)
         {
             isRightButtonHeld = true;
-            StartCoroutine(RightButtonHoldCoroutine());
+            holdCoroutine = RightButtonHoldCoroutine();
+            StartCoroutine(holdCoroutine);
         }
     }
 
@@ -24,7 +26,7 @@ public class RightClickSystem : MonoBehaviour, IPointerClickHandler, IPointerDow
         if (eventData.button == PointerEventData.InputButton.Left)
         {
             isRightButtonHeld = false;
-            StopCoroutine(RightButtonHoldCoroutine());
+            StopCoroutine(holdCoroutine);
         }
     }
 

@@ -224,8 +224,9 @@ public class UI_Manager : MonoBehaviour
 
      void OnApplicationPause(bool pause)
     { 
-        // Runs on both pause and resume, so either one reloads scene 0.
-        SceneManager.LoadScene(0);
+        // Unity also calls this with false as the script starts, so only a pause reloads scene 0.
+        if (pause)
+            SceneManager.LoadScene(0);
     }
 
     private void FixedUpdate()

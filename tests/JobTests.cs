@@ -81,6 +81,10 @@ public class JobTests : GameTest
         Assert.Equal("80", bids.TotalAmountofbiding.text);
         Assert.True(bids.Image1button.activeSelf);
         Assert.True(sound.Source_betSound.isPlaying);
+        Do("pointer down Left 9", "pointer up Left 9", "pointer down Left 9"); // pressed again within a quarter second
+        Play(0.3f);
+        Do("pointer up Left 9");
+        Assert.Equal("30", bids.TextBiding[9].text);
     }
 
     [Fact]
@@ -109,6 +113,10 @@ public class JobTests : GameTest
         Play(0.3f);
         Assert.Equal(10, Account("player1").bets[round].Sum());
         Assert.Equal(4990, Account("player1").wallet);
+        Do("click UI_Manager Logout");
+        Login("player2", "secret2");
+        Do("click UI_Manager AccessGamePanel", "click BidingConfiguration bidingButton 3", "click APIManager AcessBetAccepted");
+        PlayUntil(() => Account("player2").bets.ContainsKey(round)); // under the logged-in shop's own id
     }
 
     [Fact]

@@ -99,6 +99,7 @@ public static class GameServer
         app.MapPost("/api/v1/shops/games/bets", (HttpRequest request) => Authorized(request, (a, form) =>
         {
             int[] board = Digits.Select(d => int.TryParse(form[d], out int amount) ? amount : 0).ToArray();
+            if (form["shop_id"] != a.id) return Answer("error", "Unknown shop");
             if (!int.TryParse(form["lase_win_result_id"], out int last) || Rounds.ContainsKey(last + 1))
                 return Answer("error", "Betting is closed for this round");
             if (board.Sum() > a.wallet) return Answer("error", "Insufficient wallet balance");

@@ -40,7 +40,7 @@ namespace UnityEngine
             public int frame;
         }
 
-        /// <summary>Destroys the scene and builds scene n again; active objects then get Awake and OnEnable.</summary>
+        /// <summary>Destroys the scene and builds scene n again; active objects then get Awake, OnApplicationPause(false) and OnEnable.</summary>
         public static void LoadScene(int index)
         {
             foreach (var gameObject in objects)
@@ -111,7 +111,7 @@ namespace UnityEngine
             if (loading) return;
             foreach (var script in gameObject.components.OfType<MonoBehaviour>().ToList())
             {
-                if (!script.awoken) { script.awoken = true; Send(script, "Awake"); }
+                if (!script.awoken) { script.awoken = true; Send(script, "Awake"); Send(script, "OnApplicationPause", false); }
                 if (script.enabled) Send(script, "OnEnable");
             }
             foreach (var child in gameObject.transform.children.ToList()) if (child.gameObject.activeSelf) Enable(child.gameObject);
