@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 public class RightClickSystem : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler
 {
 
-    private bool isRightButtonHeld;
+    private bool isLeftButtonHeld;
     private IEnumerator holdCoroutine;
 
     public int NumberClickRight;
@@ -15,8 +15,8 @@ public class RightClickSystem : MonoBehaviour, IPointerClickHandler, IPointerDow
     {
         if (eventData.button == PointerEventData.InputButton.Left)
         {
-            isRightButtonHeld = true;
-            holdCoroutine = RightButtonHoldCoroutine();
+            isLeftButtonHeld = true;
+            holdCoroutine = LeftButtonHoldCoroutine();
             StartCoroutine(holdCoroutine);
         }
     }
@@ -25,14 +25,14 @@ public class RightClickSystem : MonoBehaviour, IPointerClickHandler, IPointerDow
     {
         if (eventData.button == PointerEventData.InputButton.Left)
         {
-            isRightButtonHeld = false;
+            isLeftButtonHeld = false;
             StopCoroutine(holdCoroutine);
         }
     }
 
-    private IEnumerator RightButtonHoldCoroutine()
+    private IEnumerator LeftButtonHoldCoroutine()
     {
-        while (isRightButtonHeld)
+        while (isLeftButtonHeld)
         {
             print("Right button is being held");
             BidingConfiguration.instance.bidingButton(NumberClickRight);
