@@ -7,14 +7,14 @@ public class TimeManager : MonoBehaviour
     public float Timeseconds;
     public TextMeshProUGUI TEXTMESH_PRO;
     public GameObject Glowanimation;
-    private float milisecond;
+    private float tenthsOfSecond;
     public float submitingtime=15;
     public bool isExitpermission;
 
 
-    bool Get1stTime;
-    bool Get2ndTime;
-    bool Isresultwinner;
+    bool isTimeFetchedAt15;
+    bool isTimeFetchedAt50;
+    bool isResultRequested;
 
     public bool SendPlayerBidingDetails;
     bool Isrunningwheel;
@@ -30,10 +30,10 @@ public class TimeManager : MonoBehaviour
         {
             return;
         }
-        milisecond += Time.deltaTime * 10;
-        if (milisecond > 10)
+        tenthsOfSecond += Time.deltaTime * 10;
+        if (tenthsOfSecond > 10)
         {
-            milisecond = 0;
+            tenthsOfSecond = 0;
 
             Timeseconds--;
             SoundManager.instance.playTickSound();
@@ -57,13 +57,13 @@ public class TimeManager : MonoBehaviour
             }
         }
 
-        if (Timeseconds == 15 && !Get1stTime)
+        if (Timeseconds == 15 && !isTimeFetchedAt15)
         {
             if (!Glowanimation.activeSelf)
             {
                 Glowanimation.SetActive(true);
             }
-            Get1stTime = true;
+            isTimeFetchedAt15 = true;
             APIManager.instance.GetTime();
         }
 
@@ -72,7 +72,7 @@ public class TimeManager : MonoBehaviour
         {
             Glowanimation.SetActive(false);
         }
-        if (Timeseconds == 50 && !Get2ndTime)
+        if (Timeseconds == 50 && !isTimeFetchedAt50)
         {
             if (!APIManager.instance.checkoldcalculation)
             {
@@ -80,7 +80,7 @@ public class TimeManager : MonoBehaviour
             }
             BidHOld = false;
          
-            Get2ndTime = true;
+            isTimeFetchedAt50 = true;
             APIManager.instance.GetTime();
             SoundManager.instance.ActiveTickTick();
         }
@@ -92,14 +92,14 @@ public class TimeManager : MonoBehaviour
         }
 
 
-        if (Timeseconds == 3 && !Isresultwinner)
+        if (Timeseconds == 3 && !isResultRequested)
         {
             if (!BidHOld)
             {
                 BidHOld = true;
             }
             Glowanimation.SetActive(false);
-            Isresultwinner = true;
+            isResultRequested = true;
             APIManager.instance.Get_Result_Calculation();
         }
 
@@ -112,10 +112,10 @@ public class TimeManager : MonoBehaviour
                 WheelMechanism.instance.RotateWheels();
             }
             SoundManager.instance.TickTockSound.enabled = false;
-            Isresultwinner = false;
+            isResultRequested = false;
             Isrunningwheel = false;
-            Get1stTime = false;
-            Get2ndTime = false;
+            isTimeFetchedAt15 = false;
+            isTimeFetchedAt50 = false;
             Glowanimation.SetActive(false);
             Timeseconds = 60;
             APIManager.instance.GetTime();
@@ -138,9 +138,9 @@ public class TimeManager : MonoBehaviour
 
     }
 
-    public void SetTime(float TIMEDetail)
+    public void SetTime(float seconds)
     {
-        print(TIMEDetail + "Time Detail Function");
-        Timeseconds = TIMEDetail;
+        print(seconds + "Time Detail Function");
+        Timeseconds = seconds;
     }
 }
