@@ -20,27 +20,27 @@ public class RotationSpinDia : MonoBehaviour
     {
         instance = this;
     }
-    public void UpdateTheRoll(float datavalue, float realangle)
+    public void UpdateTheRoll(float rollAngle, float realangle)
     {
         SoundManager.instance.PlayStartWheelSound();
-        StartCoroutine(soundsy(datavalue, realangle));
+        StartCoroutine(RollWheel(rollAngle, realangle));
     }
 
-    IEnumerator soundsy(float data, float realangle)
+    IEnumerator RollWheel(float rollAngle, float realangle)
     {
-        print("Data Angle define" + data);
+        print("Data Angle define" + rollAngle);
         transform.DOKill();
-        transform.DORotate(new Vector3(45, 0, data), time, RotateMode.FastBeyond360);
+        transform.DORotate(new Vector3(45, 0, rollAngle), time, RotateMode.FastBeyond360);
 
         yield return new WaitForSeconds(.15f);
         print(TimeManager.instance.Timeseconds + "Seconds define");
   
-        transform.rotation = Quaternion.Euler(45, 0f, data);
+        transform.rotation = Quaternion.Euler(45, 0f, rollAngle);
 
         transform.DOKill();
         yield return new WaitForSeconds(suddenStopDuration);
 
-        transform.DORotate(new Vector3(45, 0, data), time, RotateMode.FastBeyond360);
+        transform.DORotate(new Vector3(45, 0, rollAngle), time, RotateMode.FastBeyond360);
 
         yield return new WaitForSeconds(3);
 

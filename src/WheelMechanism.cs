@@ -72,10 +72,10 @@ public class WheelMechanism : MonoBehaviour
     }
 
 
-    public void SetTheWinningNumber(int numberofBiding, int WiningJOker, int midNumber)
+    public void SetTheWinningNumber(int winningNumber, int joker, int midNumber)
     {
-        WinningNumbers = numberofBiding;  
-        jokernumber= WiningJOker;
+        WinningNumbers = winningNumber;  
+        jokernumber= joker;
         middleNumber = midNumber;
         
        
@@ -148,7 +148,7 @@ public class WheelMechanism : MonoBehaviour
                 break;
         }
         // Not awaited, so the middle symbol animates while the wheel turns.
-        StartCoroutine(mid()); 
+        StartCoroutine(SpinMiddleSymbol()); 
         // With no pending win, the round's end-of-spin steps run after waiting 5.5 s.
         if (int.Parse(UI_Manager.Instance.WinningAmount.text)==0)
         {
@@ -185,7 +185,7 @@ public class WheelMechanism : MonoBehaviour
             UI_Manager.Instance.ShowWinningAmount();
     }
 
-    IEnumerator mid()
+    IEnumerator SpinMiddleSymbol()
     {
         int i = 0; 
         // Steps through up to 350 MID_Rotator sprites, so the array needs at least that many. At
@@ -200,12 +200,12 @@ public class WheelMechanism : MonoBehaviour
             i++; 
         }
       
-        Sprite[] newone = new Sprite[0];
+        Sprite[] finalFrames = new Sprite[0];
         // A joker overrides middleNumber. Values 0 and 3 share Boxwinner. Any other value leaves
-        // newone empty, so the last rotator frame stays.
+        // finalFrames empty, so the last rotator frame stays.
         if (jokernumber==1)
         {
-            newone = JokerWinner;
+            finalFrames = JokerWinner;
         }
         else
         {
@@ -213,30 +213,30 @@ public class WheelMechanism : MonoBehaviour
             switch(middleNumber)
             {
                 case 0:
-                    newone = Boxwinner;
+                    finalFrames = Boxwinner;
                     break;
                 case 1:
-                    newone = CoinWinner;
+                    finalFrames = CoinWinner;
                     break;
                 case 2:
-                    newone = GoldenBoxwinner;
+                    finalFrames = GoldenBoxwinner;
                     break;
                 case 3:
-                    newone = Boxwinner;
+                    finalFrames = Boxwinner;
                     break;
 
             }
            
         }
         i = 0;
-        while (i < newone.Length)
+        while (i < finalFrames.Length)
         {
-            Mid_spin_rotator.sprite = newone[i];
+            Mid_spin_rotator.sprite = finalFrames[i];
             yield return new WaitForSeconds(LastDelaySpeed);
             i++;
         }
         isMidSpin = false;
-        StopCoroutine(mid());
+        StopCoroutine(SpinMiddleSymbol());
     }
 
     private void OnEnable()
@@ -303,7 +303,8 @@ public class WheelMechanism : MonoBehaviour
     {
          
         print("mid wala number"+ number.ToString());
-        // 3 reuses index 0, matching Boxwinner in mid(). Other numbers leave the sprite unchanged.
+        // 3 reuses index 0, matching Boxwinner in SpinMiddleSymbol(). Other numbers leave the sprite
+        // unchanged.
         switch (number)
         {
             case 0:
@@ -327,14 +328,13 @@ public class WheelMechanism : MonoBehaviour
     /// </summary>
     public void Setintialize()  
     {
-        int m =0;
-        string winningNumber = UI_Manager.Instance.listdata;
-        int midsction = UI_Manager.Instance.midnumbersection;
+        string winningList = UI_Manager.Instance.listdata;
+        int midSection = UI_Manager.Instance.midnumbersection;
 
-        print(winningNumber + "ddd");
-        m = int.Parse(winningNumber[winningNumber.Length - 1].ToString());
-        print(m.ToString() + "calculate " + winningNumber[winningNumber.Length - 1].ToString());
+        print(winningList + "ddd");
+        int lastDigit = int.Parse(winningList[winningList.Length - 1].ToString());
+        print(lastDigit.ToString() + "calculate " + winningList[winningList.Length - 1].ToString());
         setWinning_OldNumber(UI_Manager.Instance.LastListRound.text);
-        SetTheMidDatas(midsction);
+        SetTheMidDatas(midSection);
     }
 }
