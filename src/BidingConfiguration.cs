@@ -23,7 +23,7 @@ public class BidingConfiguration : MonoBehaviour
 
     public int TakingTimes;
 
-    int RefrenceNumber;
+    int chipAmount;
 
     public Animator[] animat;
 
@@ -83,7 +83,7 @@ public class BidingConfiguration : MonoBehaviour
     public void AddbidingAmount(int amount)
     {
         AmountTake = amount;
-        RefrenceNumber = amount;
+        chipAmount = amount;
         print(AmountTake + "amount date");
         SoundManager.instance.PlayButtonSound();
 
@@ -94,7 +94,7 @@ public class BidingConfiguration : MonoBehaviour
         AmountTake = amount;
     }
 
-    public void RunWInningAnimation(int number, int winNumber)
+    public void RunWInningAnimation(int number, int winAmount)
     {
         if (!iswiningnumberfrompreviousGame)
         {
@@ -103,7 +103,7 @@ public class BidingConfiguration : MonoBehaviour
                 animat[i].SetBool("start", false);
                 animat[i].enabled = false;
             }
-            if (winNumber != 0)
+            if (winAmount != 0)
             {
                 ResetDefaultImage(true);
             }
@@ -132,7 +132,7 @@ public class BidingConfiguration : MonoBehaviour
 
     bool iswiningnumberfrompreviousGame;
     bool isactivecancelspecific;
-    int specificnumber;
+    int lastBetNumber;
     public bool isCancelbid;
 
 
@@ -140,14 +140,14 @@ public class BidingConfiguration : MonoBehaviour
 
     public void bidingButton(int number)
     {
-        int storeSelectAmount = int.Parse(TextBiding[number].text);
-        print((storeSelectAmount + AmountTake) + "data constructor");
-        if ((storeSelectAmount + AmountTake) > 5000)
+        int digitAmount = int.Parse(TextBiding[number].text);
+        print((digitAmount + AmountTake) + "data constructor");
+        if ((digitAmount + AmountTake) > 5000)
         {
             return;
         }
 
-        if (storeSelectAmount >= 5000)
+        if (digitAmount >= 5000)
         {
             return;
         }
@@ -191,9 +191,9 @@ public class BidingConfiguration : MonoBehaviour
         }
 
         TotalAmount();
-        var isbidsolver = DataFile.Deduction_wallet(AmountTake);
-        print("is true value" + isbidsolver);
-        if (!isbidsolver)
+        var isPaid = DataFile.Deduction_wallet(AmountTake);
+        print("is true value" + isPaid);
+        if (!isPaid)
         {
             return;
         }
@@ -211,8 +211,8 @@ public class BidingConfiguration : MonoBehaviour
         SoundManager.instance.PlayBetSound();
 
         SetTheFileBlinker(true);
-        specificnumber = number;
-        AmountTake = RefrenceNumber;
+        lastBetNumber = number;
+        AmountTake = chipAmount;
     }
 
 
@@ -235,7 +235,7 @@ public class BidingConfiguration : MonoBehaviour
             iswiningnumberfrompreviousGame = true;
             AllButtons[number].sprite = SelectionImage[number];
             TextBiding[number].enabled = true;
-            TextBiding[number].text = (amountsetup).ToString();
+            TextBiding[number].text = amountsetup.ToString();
             TotalAmount();
         }
     }
@@ -264,16 +264,16 @@ public class BidingConfiguration : MonoBehaviour
             return;
         }
 
-        if (TextBiding[specificnumber].text == "0")
+        if (TextBiding[lastBetNumber].text == "0")
         {
             return;
         }
 
         isactivecancelspecific = false;
-        AllButtons[specificnumber].sprite = DefaultImage[specificnumber];
-        DataFile.Creditamount(int.Parse(TextBiding[specificnumber].text));
-        TextBiding[specificnumber].text = "0";
-        TextBiding[specificnumber].enabled = false;
+        AllButtons[lastBetNumber].sprite = DefaultImage[lastBetNumber];
+        DataFile.Creditamount(int.Parse(TextBiding[lastBetNumber].text));
+        TextBiding[lastBetNumber].text = "0";
+        TextBiding[lastBetNumber].enabled = false;
         UI_Manager.Instance.Update_walletScore();
         TotalAmount();
 
@@ -324,15 +324,15 @@ public class BidingConfiguration : MonoBehaviour
 
         for (int i = 0; i < AllButtons.Length; i++)
         {
-            int divlne = int.Parse(TextBiding[i].text);
-            totalamount += divlne;
+            int digitAmount = int.Parse(TextBiding[i].text);
+            totalamount += digitAmount;
             TotalAmountofbiding.text = totalamount.ToString();
         }
     }
 
     public void ResetTheTotalAmount()
     {
-        TotalAmountofbiding.text = (0).ToString();
+        TotalAmountofbiding.text = "0";
     }
 
     public void CancelBet()
@@ -347,17 +347,17 @@ public class BidingConfiguration : MonoBehaviour
         }
 
         TotalAmountofbiding.text = "0";
-        int revoertotal = 0;
+        int refundTotal = 0;
         isCancelbid = false;
         for (int i = 0; i < AllButtons.Length; i++)
         {
-            revoertotal += int.Parse(TextBiding[i].text);
+            refundTotal += int.Parse(TextBiding[i].text);
             AllButtons[i].sprite = DefaultImage[i];
             TextBiding[i].text = "0";
             TextBiding[i].enabled = false;
         }
 
-        DataFile.Creditamount(revoertotal);
+        DataFile.Creditamount(refundTotal);
         UI_Manager.Instance.Score.text = DataFile.Get_Wallet().ToString();
         SetTheFileBlinker(false);
     }
@@ -366,11 +366,11 @@ public class BidingConfiguration : MonoBehaviour
     public GameObject Image1button;
     public GameObject Image2button;
     public GameObject Image3button;
-    public void SetTheFileBlinker(bool isactivedata)
+    public void SetTheFileBlinker(bool isActive)
     {
-        Image1button.SetActive(isactivedata);
-        Image2button.SetActive(isactivedata);
-        Image3button.SetActive(isactivedata);
+        Image1button.SetActive(isActive);
+        Image2button.SetActive(isActive);
+        Image3button.SetActive(isActive);
     }
 
 
