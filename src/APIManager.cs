@@ -60,13 +60,13 @@ public class APIManager : MonoBehaviour
             // but only while take is not active.
             if(!BidingConfiguration.instance.isTakeActive)
             {
-                int defaul = 0;
+                int totalBet = 0;
                 for (int i = 0; i < BidingText.Length; i++)
                 {
                     // Every bid text must hold an integer, or int.Parse throws here.
-                    defaul += int.Parse(BidingText[i].text);
+                    totalBet += int.Parse(BidingText[i].text);
                 }
-                if (defaul == 0)
+                if (totalBet == 0)
                 {
                     LoadPreviousBid();
                     return;
@@ -91,14 +91,14 @@ public class APIManager : MonoBehaviour
             UI_Manager.Instance.AccessMessageBox("Please Enter The Password");
             return;
         }
-        string defin ="GK"+ Login_Username.text;
-        print(defin+ "dEFINE THE NAME");
+        string username ="GK"+ Login_Username.text;
+        print(username+ "dEFINE THE NAME");
         WWWForm form = new WWWForm();
-        form.AddField("username", defin);
+        form.AddField("username", username);
         form.AddField("password", Login_Password.text);
-        string postURl = ServerDetail.Post_LoginURL;
-        print(postURl+"posting");
-        StartCoroutine(PostMethods(form, postURl, PostCaller.login));
+        string url = ServerDetail.Post_LoginURL;
+        print(url+"posting");
+        StartCoroutine(PostMethods(form, url, PostCaller.login));
     }
     public void AddPlayerFund(string amountadding)
     {
@@ -106,8 +106,8 @@ public class APIManager : MonoBehaviour
         form.AddField("shop_id", PlayerPrefs.GetString(DataFile.Data_id));
         form.AddField("amount", amountadding);
         form.AddField("shop_child_id", "112");//AddFund
-        string postURl = ServerDetail.Post_AddFund;
-        StartCoroutine(PostMethods(form, postURl, PostCaller.AddFund));
+        string url = ServerDetail.Post_AddFund;
+        StartCoroutine(PostMethods(form, url, PostCaller.AddFund));
 
     }
     #endregion
@@ -135,16 +135,16 @@ public class APIManager : MonoBehaviour
             return;
         if (!IsPreviouBetActive)
             return;
-        int defaul = 0;
+        int totalBet = 0;
         for (int i = 0; i < 10; i++)
         {
             // Example: saved bets of 5 on digit 2 and 10 on digit 7 sum to 15, which must not
             // exceed the stored wallet.
-            defaul += Previousbiding[i];
+            totalBet += Previousbiding[i];
 
         }
         // The wallet is kept as a string preference and must parse as an integer.
-        if (int.Parse(PlayerPrefs.GetString(DataFile.Data_wallet)) < defaul)
+        if (int.Parse(PlayerPrefs.GetString(DataFile.Data_wallet)) < totalBet)
         {
             return;
         }
@@ -180,13 +180,13 @@ public class APIManager : MonoBehaviour
         // Set before the empty check, so even an empty board blocks further submits until the flag
         // is cleared elsewhere.
         TimeManager.instance.SendPlayerBidingDetails = true;
-        int defaul = 0;
+        int totalBet = 0;
         for (int i = 0; i < BidingText.Length; i++)
         {
-            defaul += int.Parse(BidingText[i].text);
+            totalBet += int.Parse(BidingText[i].text);
             
         }
-        if (defaul == 0)
+        if (totalBet == 0)
         {
             // An empty submit disables repeat-last-bet until a non-empty bet is sent.
             IsPreviouBetActive = false;
@@ -219,23 +219,23 @@ public class APIManager : MonoBehaviour
         // Ties the bet to the last known result id, which LastresultDefine and result calculation
         // keep updated.
         form.AddField("lase_win_result_id", PlayerPrefs.GetString(DataFile.Lastresult));
-        string postURl = ServerDetail.Post_BetAccepted;
+        string url = ServerDetail.Post_BetAccepted;
         // The acceptance message is shown before the request returns.
         UI_Manager.Instance.GameSendDetailMessage("You Bet Has Been Accepted");
-        StartCoroutine(PostMethods(form, postURl, PostCaller.BET_Accepted));
+        StartCoroutine(PostMethods(form, url, PostCaller.BET_Accepted));
         IsPreviouBetActive = true;
     }
     #endregion
     #region Getter Method
     public void FetchLastDataCollections()
     {
-        string postURl = ServerDetail.Get_FetchLast10Data;
-        StartCoroutine(GetMethods(postURl, GetCaller.FetchLast10_data));
+        string url = ServerDetail.Get_FetchLast10Data;
+        StartCoroutine(GetMethods(url, GetCaller.FetchLast10_data));
     }
     public void GetTime()
     {
-        string postURl = ServerDetail.Get_Timer;
-        StartCoroutine(GetMethods(postURl, GetCaller.timer));
+        string url = ServerDetail.Get_Timer;
+        StartCoroutine(GetMethods(url, GetCaller.timer));
     }
 
     
@@ -244,9 +244,9 @@ public class APIManager : MonoBehaviour
     {
 
         // The result request is keyed by the stored last result id.
-        string postURl = ServerDetail.Post_ResultCalculation + "?win_result_id=" + PlayerPrefs.GetString(DataFile.Lastresult);
-        print("ResultCalculation caller with url  " + postURl);
-        StartCoroutine(GetMethods(postURl, GetCaller.ResultCalculation));
+        string url = ServerDetail.Post_ResultCalculation + "?win_result_id=" + PlayerPrefs.GetString(DataFile.Lastresult);
+        print("ResultCalculation caller with url  " + url);
+        StartCoroutine(GetMethods(url, GetCaller.ResultCalculation));
     }
 
     /// <summary>
@@ -255,8 +255,8 @@ public class APIManager : MonoBehaviour
     public void LastresultDefine()
     {
 
-        string postURl = ServerDetail.LastResultdefine;
-        StartCoroutine(GetMethods(postURl, GetCaller.Lastresult));
+        string url = ServerDetail.LastResultdefine;
+        StartCoroutine(GetMethods(url, GetCaller.Lastresult));
         GetTime();
     }
     #endregion
@@ -309,22 +309,20 @@ public class APIManager : MonoBehaviour
                 Debug.Log(wwr.downloadHandler.text + " Form upload complete!");
                 Debug.Log("Player Status" + wwr.downloadHandler.text);
                 string JsonTrack = wwr.downloadHandler.text;
-                AdsFile login = new AdsFile();
                 // The generic status and message are read first; the full payload is parsed again
                 // per caller.
-                login = JsonUtility.FromJson<AdsFile>(JsonTrack);
-                print(login.message);
-                if (login.status == "error")
+                AdsFile response = JsonUtility.FromJson<AdsFile>(JsonTrack);
+                print(response.message);
+                if (response.status == "error")
                 {
-                    UI_Manager.Instance.AccessMessageBox(login.message);
+                    UI_Manager.Instance.AccessMessageBox(response.message);
                 }
-                if (postcall == PostCaller.login && login.status == "success")
+                if (postcall == PostCaller.login && response.status == "success")
                 {
                     Debug.Log("login caller");
 
 
-                    LoginDataAccess LoginConfirmation = new LoginDataAccess();
-                    LoginConfirmation = JsonUtility.FromJson<LoginDataAccess>(JsonTrack);
+                    LoginDataAccess LoginConfirmation = JsonUtility.FromJson<LoginDataAccess>(JsonTrack);
                     DataFile.SAVE_Data(LoginConfirmation.shop.id,
                         LoginConfirmation.shop.username,
                         LoginConfirmation.shop.email,
@@ -400,22 +398,22 @@ public class APIManager : MonoBehaviour
                     LastresultDefine();
                 }
 
-                if (postcall == PostCaller.BET_Accepted && login.status == "success")
+                if (postcall == PostCaller.BET_Accepted && response.status == "success")
                 {
                     Debug.Log("BET_Accepted caller");
                     // Stops the blinker only after the server accepts the bet.
                     BidingConfiguration.instance.SetTheFileBlinker(false);
                 }
 
-                if (postcall == PostCaller.ResultCalculation && login.status == "success")
+                if (postcall == PostCaller.ResultCalculation && response.status == "success")
                 {
                     Debug.Log("ResultCalculation caller");
                 }
-                if (postcall == PostCaller.AddFund && login.status == "success")
+                if (postcall == PostCaller.AddFund && response.status == "success")
                 {
                     Debug.Log("AddFund caller");
                 }
-                if (login.status != "success")
+                if (response.status != "success")
                 {
                     Debug.Log("unsuccess definer");
                 }
@@ -440,8 +438,6 @@ public class APIManager : MonoBehaviour
             // through to the success branch.
             if (webRequest.result == UnityWebRequest.Result.ConnectionError || webRequest.result == UnityWebRequest.Result.ProtocolError)
             {
-                int getthecode = (int)webRequest.responseCode;
-
                 Debug.Log("Status" + webRequest.downloadHandler.text);
                 Debug.Log(webRequest.error);
                 UI_Manager.Instance.AccesswaitinPageInternet();
@@ -450,41 +446,36 @@ public class APIManager : MonoBehaviour
                     PlayerPrefs.DeleteAll();
                     SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
                 }
-                string brecive = webRequest.downloadHandler.text;
-                AdsFile login = new AdsFile();
-                login = JsonUtility.FromJson<AdsFile>(brecive);
+                string JsonTrack = webRequest.downloadHandler.text;
+                AdsFile response = JsonUtility.FromJson<AdsFile>(JsonTrack);
             }
             else
             {
                 #region Every thing will crack here
                 Debug.Log($"{caller}" + "Player Status" + webRequest.downloadHandler.text);
                 string JsonTrack = webRequest.downloadHandler.text;
-                AdsFile login = new AdsFile();
-                login = JsonUtility.FromJson<AdsFile>(JsonTrack);
-                if (caller == GetCaller.FetchLast10_data && login.status == "success")
+                AdsFile response = JsonUtility.FromJson<AdsFile>(JsonTrack);
+                if (caller == GetCaller.FetchLast10_data && response.status == "success")
                 {
                     Debug.Log("login caller");
-                    LastDataCollect GetInside = new LastDataCollect();
-                    GetInside = JsonUtility.FromJson<LastDataCollect>(JsonTrack);
+                    LastDataCollect GetInside = JsonUtility.FromJson<LastDataCollect>(JsonTrack);
                     UI_Manager.Instance.Update_thelastWinningList(GetInside.data,GetInside.center_image);
                     if (WheelMechanism.instance != null)
                     {
                         WheelMechanism.instance.Setintialize();
                     }
                 }
-                else if (caller == GetCaller.timer && login.status == "success")
+                else if (caller == GetCaller.timer && response.status == "success")
                 {
-                    LastDataCollect GetInside = new LastDataCollect();
-                    GetInside = JsonUtility.FromJson<LastDataCollect>(JsonTrack);
+                    LastDataCollect GetInside = JsonUtility.FromJson<LastDataCollect>(JsonTrack);
                     // The timer arrives as a string in data and must parse as a float.
                     TimeManager.instance.SetTime(float.Parse(GetInside.data));
                 }
-                else if (caller == GetCaller.ResultCalculation && login.status == "success")
+                else if (caller == GetCaller.ResultCalculation && response.status == "success")
                 {
                
                     Debug.Log("ResultCalculation caller" + PlayerPrefs.GetString(DataFile.Lastresult) );
-                    WinnerDeclaration GetInside = new WinnerDeclaration();
-                    GetInside = JsonUtility.FromJson<WinnerDeclaration>(JsonTrack);
+                    WinnerDeclaration GetInside = JsonUtility.FromJson<WinnerDeclaration>(JsonTrack);
                     Debug.Log("ResultCalculation caller data" + JsonTrack);
                     if (WheelMechanism.instance != null)
                     {
@@ -512,11 +503,10 @@ public class APIManager : MonoBehaviour
                     PlayerPrefs.SetString(DataFile.Lastresult, GetInside.data.win_result_id);
                     Debug.Log("ResultCalculation caller Result caller " + GetInside.data.win_result_id);
                 }
-                else if (caller == GetCaller.ResultCalculation && login.status == "error")
+                else if (caller == GetCaller.ResultCalculation && response.status == "error")
                 {
                     Debug.Log("ResultCalculation caller " + PlayerPrefs.GetString(DataFile.Lastresult));
-                    WinnerDeclaration GetInside = new WinnerDeclaration();
-                    GetInside = JsonUtility.FromJson<WinnerDeclaration>(JsonTrack);
+                    WinnerDeclaration GetInside = JsonUtility.FromJson<WinnerDeclaration>(JsonTrack);
                     if (WheelMechanism.instance != null)
                     {
                         print("winining number " + int.Parse(GetInside.data.number).ToString());
@@ -532,8 +522,7 @@ public class APIManager : MonoBehaviour
                 }
                 else if(caller == GetCaller.Lastresult)
                 {
-                    WinnerDeclaration GetInside = new WinnerDeclaration();
-                    GetInside = JsonUtility.FromJson<WinnerDeclaration>(JsonTrack);
+                    WinnerDeclaration GetInside = JsonUtility.FromJson<WinnerDeclaration>(JsonTrack);
                     PlayerPrefs.SetString(DataFile.Lastresult, GetInside.data.win_result_id);
                     print(GetInside.data.win_result_id + "winresultID");
                     print("result With ID Recieve lastdata  With " + GetInside.data.win_result_id);
