@@ -244,7 +244,7 @@ public class APIManager : MonoBehaviour
     {
 
         // The result request is keyed by the stored last result id.
-        string url = ServerDetail.Post_ResultCalculation + "?win_result_id=" + PlayerPrefs.GetString(DataFile.Lastresult);
+        string url = ServerDetail.Get_ResultCalculation + "?win_result_id=" + PlayerPrefs.GetString(DataFile.Lastresult);
         print("ResultCalculation caller with url  " + url);
         StartCoroutine(GetMethods(url, GetCaller.ResultCalculation));
     }
