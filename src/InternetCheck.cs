@@ -25,7 +25,6 @@ public class InternetCheck : MonoBehaviour
     private IEnumerator CheckInternetConnectionCoroutine()
     {
         using UnityWebRequest www = new UnityWebRequest("http://www.google.com");
-        var handlerr=www.downloadHandler;
         www.timeout = 3;
         yield return www.SendWebRequest();
         if (www.result == UnityWebRequest.Result.Success)

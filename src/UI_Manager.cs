@@ -55,7 +55,7 @@ public class UI_Manager : MonoBehaviour
     
     public void GameSendDetailMessage(string Detail)
     {
-        ReformMessageText.text = Detail.ToString();
+        ReformMessageText.text = Detail;
     } 
 
     void Start()
@@ -138,14 +138,14 @@ public class UI_Manager : MonoBehaviour
         APIManager.instance.FetchLastDataCollections();
     }
 
-    public void PlayWinningAnimation(int m)
+    public void PlayWinningAnimation(int number)
     {
         disableAnimButton();
         
-        // m must be 0 to 9. disableAnimButton turns every Animator off, so this one has to be
+        // number must be 0 to 9. disableAnimButton turns every Animator off, so this one has to be
         // re-enabled before its bool takes effect.
-        animButton[m].enabled = true;
-        animButton[m].SetBool("start", true);
+        animButton[number].enabled = true;
+        animButton[number].SetBool("start", true);
     }
     
     public void disableAnimButton()
